@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class LoadingScript : MonoBehaviour {
+	#region
+	string loadLevel;
+	#endregion
+	
+	// Use this for initialization
+	public IEnumerator Start () 
+	{
+		// Maps the stored level number to a scene name. Any other value, or a missing key read as
+		// 0, leaves loadLevel null.
+		int levelNumber = PlayerPrefs.GetInt("LevelNumer");
+		switch(levelNumber){
+			case 1:
+			loadLevel = "gamePlayScene 1";
+			break;
+			case 2:
+			loadLevel = "gamePlayScene 2";
+			break;
+			case 3:
+			loadLevel = "gamePlayScene 3";
+			break;
+			case 4:
+			loadLevel = "gamePlayScene 4";
+			break;
+		}
+	
+	// The loading scene stays shown until the async load finishes.
+	AsyncOperation async = Application.LoadLevelAsync(loadLevel);
+		yield return async;
+	}
+}
