@@ -48,6 +48,8 @@ public class GarageController_Script : MonoBehaviour
 				startUpSoundController = (StartUpSoundController_Script)FindObjectOfType (typeof(StartUpSoundController_Script));
 			
 				isNotDisableFunction = false;
+				// A static outlives scene loads: a hit from the last visit must not hide a car now.
+				GarageTarget2Controller_Script1.setTriggerOFF = false;
 		}
 	
 		// Update is called once per frame
