@@ -65,8 +65,7 @@ namespace UnityEngine
 			List<MonoBehaviour> found = new List<MonoBehaviour> ();
 			foreach (GameObject o in objects.ToArray ())
 				foreach (Component c in o.components)
-					if (c is MonoBehaviour && ((MonoBehaviour)c).started == started) found.Add ((MonoBehaviour)c);
-			found.RemoveAll (s => !s.gameObject.activeSelf);
+					if (o.activeSelf && c is MonoBehaviour && ((MonoBehaviour)c).started == started) found.Add ((MonoBehaviour)c);
 			return found;
 		}
 
@@ -78,7 +77,7 @@ namespace UnityEngine
 		internal static object Call (Component s, string method, object value)
 		{
 			MethodInfo m = Find (s, method);
-			if (m == null || !s.gameObject.activeSelf || !objects.Contains (s.gameObject)) return null;
+			if (m == null || !s.gameObject.activeSelf) return null;
 			try {
 				return m.Invoke (s, m.GetParameters ().Length == 1 ? new object[] { value } : null);
 			} catch (TargetInvocationException e) {
