@@ -81,7 +81,7 @@ namespace UnityEngine
 			try {
 				return m.Invoke (s, m.GetParameters ().Length == 1 ? new object[] { value } : null);
 			} catch (TargetInvocationException e) {
-				Debug.Log (e.InnerException.GetType ().Name + ": " + e.InnerException.Message);
+				Log (e.InnerException);
 				return null;
 			}
 		}
@@ -93,8 +93,14 @@ namespace UnityEngine
 				if (!s.routine.MoveNext ()) s.routine = null;
 			} catch (Exception e) {
 				s.routine = null;
-				Debug.Log (e.GetType ().Name + ": " + e.Message);
+				Log (e);
 			}
+		}
+
+		// A script's exception is logged and the frame goes on, as in Unity.
+		static void Log (Exception e)
+		{
+			Debug.Log (e.GetType ().Name + ": " + e.Message);
 		}
 	}
 
