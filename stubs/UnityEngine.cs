@@ -33,7 +33,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs one frame: coroutines, Start once, Update, OnGUI; then swaps in a scene that was
+		/// Runs one frame: coroutines, Start once, Update, OnGUI twice; then swaps in a scene that was
 		/// asked for. Returns true when it did.
 		/// </summary>
 		public static bool Frame ()
@@ -48,9 +48,12 @@ namespace UnityEngine
 				}
 			}
 			foreach (MonoBehaviour s in Scripts (true)) Call (s, "Update", null);
-			drawn.Clear ();
-			foreach (MonoBehaviour s in Scripts (true)) Call (s, "OnGUI", null);
-			click = null;
+			// Unity calls OnGUI once per event: here the click's event, then the repaint.
+			for (int pass = 0; pass < 2; pass++) {
+				drawn.Clear ();
+				foreach (MonoBehaviour s in Scripts (true)) Call (s, "OnGUI", null);
+				click = null;
+			}
 			if (nextScene == null) return false;
 			string name = nextScene;
 			nextScene = null;

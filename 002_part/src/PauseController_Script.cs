@@ -80,6 +80,7 @@ public class PauseController_Script : MonoBehaviour {
 				// reloads the same level.
 				Application.LoadLevel("loadingScene");
 				restarted = false;
+				paused = false;
 				
 				SoundController_Script.EVolume = StartUpSoundController_Script.buttonSound.volume;
 				SoundController_Script.LVolume = 0;
