@@ -43,7 +43,7 @@ public class MainMenuController_Script : MonoBehaviour {
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero,Quaternion.identity, scale);
 		GUI.skin.label.fontSize =30;
 		// A full-screen background in the 1024x768 design space.
-		GUI.Box(new Rect(0,0,1024,768), string.Empty, bgLayerStyle);
+		GUI.Box(new Rect(0,0,originalWidth,originalHeight), string.Empty, bgLayerStyle);
 		if(GUI.Button(new Rect(525, 196,458,64), string.Empty, playButtonSyle)){
 			startUpSoundController.SendMessage ("playButtonSound");
 			Application.LoadLevel("carGarageScene");

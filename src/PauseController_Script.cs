@@ -52,7 +52,7 @@ public class PauseController_Script : MonoBehaviour {
 			// 1, otherwise the next scene starts frozen.
 			Time.timeScale = 0;
 		
-			GUI.Box(new Rect(0,0,1024,768), string.Empty, bgLayerStyle);
+			GUI.Box(new Rect(0,0,originalWidth,originalHeight), string.Empty, bgLayerStyle);
 			GUI.DrawTexture(new Rect(650,90,272,30),pauseTexture);
 
 			if(GUI.Button(new Rect(500, 130, 458, 82), string.Empty, resumeButtonSyle)) resumed = true;
