@@ -3,17 +3,14 @@ using System.Collections;
 
 [System.Serializable]
 public class LoadingScript : MonoBehaviour {
-	#region
 	string loadLevel;
-	#endregion
 	
 	// Use this for initialization
 	public IEnumerator Start () 
 	{
 		// Maps the stored level number to a scene name. Any other value, or a missing key read as
 		// 0, leaves loadLevel null.
-		int levelNumber = PlayerPrefs.GetInt("LevelNumer");
-		switch(levelNumber){
+		switch(PlayerPrefs.GetInt("LevelNumer")){
 			case 1:
 			loadLevel = "gamePlayScene 1";
 			break;
